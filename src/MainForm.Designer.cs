@@ -37,6 +37,7 @@ namespace GDocsDrive
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripMenuItem downloadToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem trashToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem shareToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
         private System.Windows.Forms.ToolStripMenuItem refreshToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uploadFilesMenuItem;
@@ -112,6 +113,7 @@ namespace GDocsDrive
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.renameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.trashToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.shareToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.uploadFilesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uploadFolderMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -535,6 +537,7 @@ namespace GDocsDrive
             this.toolStripSeparator4,
             this.renameToolStripMenuItem,
             this.trashToolStripMenuItem,
+            this.shareToolStripMenuItem,
             this.toolStripSeparator5,
             this.uploadFilesMenuItem,
             this.uploadFolderMenuItem,
@@ -571,6 +574,13 @@ namespace GDocsDrive
             this.trashToolStripMenuItem.Size = new System.Drawing.Size(155, 22);
             this.trashToolStripMenuItem.Text = "Move to trash";
             this.trashToolStripMenuItem.Click += new System.EventHandler(this.trashTreeviewContectMenuItem_Click);
+            // 
+            // shareToolStripMenuItem
+            // 
+            this.shareToolStripMenuItem.Name = "shareToolStripMenuItem";
+            this.shareToolStripMenuItem.Size = new System.Drawing.Size(155, 22);
+            this.shareToolStripMenuItem.Text = "Share...";
+            this.shareToolStripMenuItem.Click += new System.EventHandler(this.shareTreeviewMenuItem_Click);
             // 
             // toolStripSeparator5
             // 

@@ -2336,11 +2336,13 @@ namespace GDocsDrive
 
                             ToolStripMenuItem trashListviewMenuItem = new ToolStripMenuItem("&Move to trash", Resources.trash_16, new EventHandler(trashListviewContextMenuItem_Click));
                             ToolStripMenuItem downloadListviewMenuItem = new ToolStripMenuItem("&Download...", null, new EventHandler(listviewDownloadToolStripMenuItem_Click));
+                            ToolStripMenuItem shareListviewMenuItem = new ToolStripMenuItem("&Share...", null, new EventHandler(shareListviewMenuItem_Click));
 
                             cms.Items.Add(new ToolStripSeparator());
                             cms.Items.Add(renameListviewMenuItem);
                             cms.Items.Add(addOrRemoveStarListViewMenuItem);
                             cms.Items.Add(trashListviewMenuItem);
+                            cms.Items.Add(shareListviewMenuItem);
                             cms.Items.Add(new ToolStripSeparator());
                             cms.Items.Add(downloadListviewMenuItem);
 
