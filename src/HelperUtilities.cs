@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Microsoft.Win32;
@@ -36,6 +37,22 @@ namespace GDocsDrive
             { "application/vnd.google-apps.form", 6 },
             { "application/pdf", 7 },
         };
+
+        /// <summary>
+        /// Opens a URL or a file with the desktop's default application. On Linux, Mono's shell execute
+        /// finds xdg-open but then reports failure without starting it, so there xdg-open is started by name.
+        /// </summary>
+        public static void OpenWithDefaultApp(string urlOrFile)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + urlOrFile + "\"") { UseShellExecute = false });
+            }
+            else
+            {
+                Process.Start(urlOrFile);
+            }
+        }
 
         public static int GetImgIndex(string mimeType)
         {

@@ -2215,7 +2215,7 @@ namespace GDocsDrive
 
         private void helpContentMenuItem_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.appvendor.example/faq.html");
+            HelperUtilities.OpenWithDefaultApp("https://www.appvendor.example/faq.html");
         }
 
         private void aboutMenuItem_Click(object sender, EventArgs e)
@@ -2510,7 +2510,7 @@ namespace GDocsDrive
                         // chooser through rundll32 and the OpenAs_RunDLL entry point of
                         // shell32.dll. If that also fails, a message box is the only result and
                         // the entry stays registered.
-                        Process.Start(filePath);
+                        HelperUtilities.OpenWithDefaultApp(filePath);
                     }
                     catch (Exception)
                     {
@@ -2544,7 +2544,7 @@ namespace GDocsDrive
                     {
                         try //Derterministically open the file by default app..
                         {
-                            Process.Start(filePath);
+                            HelperUtilities.OpenWithDefaultApp(filePath);
                         }
                         catch (Exception)
                         {
@@ -2629,7 +2629,7 @@ namespace GDocsDrive
                         if (attachedFile.MimeType == "application/vnd.google-apps.document" || attachedFile.MimeType == "application/vnd.google-apps.presentation" || attachedFile.MimeType == "application/vnd.google-apps.spreadsheet"
                         || attachedFile.MimeType == "application/vnd.google-apps.form" || attachedFile.MimeType == "application/vnd.google-apps.drawing")
                         {
-                            Process.Start(attachedFile.AlternateLink);
+                            HelperUtilities.OpenWithDefaultApp(attachedFile.AlternateLink);
                         }
                         else
                         {
@@ -2733,7 +2733,7 @@ namespace GDocsDrive
                         return; // can't open a folder online
                     }
 
-                    Process.Start(attachedFile.AlternateLink);
+                    HelperUtilities.OpenWithDefaultApp(attachedFile.AlternateLink);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
@@ -48,7 +47,7 @@ namespace GDocsDrive
 
         private void downloadButton_Click(object sender, EventArgs e)
         {
-            Process.Start(GlobalVars.VendorUrl + "download.html");
+            HelperUtilities.OpenWithDefaultApp(GlobalVars.VendorUrl + "download.html");
         }
     }
 }

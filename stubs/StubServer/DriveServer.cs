@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -120,7 +121,8 @@ namespace StubServer
                 byte[] body;
                 using (var ms = new MemoryStream())
                 {
-                    request.InputStream.CopyTo(ms);
+                    Stream input = request.Headers["Content-Encoding"] == "gzip" ? new GZipStream(request.InputStream, CompressionMode.Decompress) : request.InputStream;
+                    input.CopyTo(ms);
                     body = ms.ToArray();
                 }
                 lock (Store)
@@ -208,7 +210,7 @@ namespace StubServer
             string action = parts.Length > 2 ? parts[2] : null;
             if (action == null && method == "GET")
             {
-                if (request.QueryString["alt"] == "media")
+                if (request.QueryString.GetValues("alt") != null && request.QueryString.GetValues("alt").Contains("media"))
                 {
                     if (item.IsFolder)
                     {

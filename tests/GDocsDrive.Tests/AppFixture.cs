@@ -47,7 +47,12 @@ namespace GDocsDrive.Tests
             Environment.SetEnvironmentVariable("DRIVE_API_URL", Server.DriveApiUrl);
             Environment.SetEnvironmentVariable("VENDOR_URL", Server.VendorUrl);
             Environment.SetEnvironmentVariable("BROWSER_LOG", BrowserLog);
-            string stubsBin = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(AppFixture).Assembly.Location), "..", "..", "..", "..", "..", "stubs", "bin"));
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "stubs", "bin", "xdg-open")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string stubsBin = Path.Combine(root, "stubs", "bin");
             Environment.SetEnvironmentVariable("PATH", stubsBin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
 
             var ready = new ManualResetEventSlim();
@@ -120,6 +125,11 @@ namespace GDocsDrive.Tests
                 field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
             }
             return (T)field.GetValue(target);
+        }
+
+        public static void Set(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         public static object Call(object target, string name, params object[] args)
