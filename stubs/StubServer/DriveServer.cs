@@ -20,7 +20,7 @@ namespace StubServer
     public class DriveServer : IDisposable
     {
         public readonly DriveStore Store;
-        public readonly string LatestVersion;
+        public string LatestVersion;
         public readonly string AccessToken = Guid.NewGuid().ToString("N");
         public int Port { get; private set; }
         public string DriveApiUrl { get { return "http://127.0.0.1:" + Port + "/drive/v2/"; } }

@@ -85,12 +85,12 @@ namespace GDocsDrive.Tests
             m_host.BeginInvoke(action);
         }
 
-        public void WaitFor(Func<bool> condition, int seconds = 20)
+        public void WaitFor(Func<bool> condition, int seconds = 20, string what = "a condition")
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!Ui(condition))
             {
-                Assert.True(DateTime.Now < end, "Timed out waiting for a condition.");
+                Assert.True(DateTime.Now < end, "Timed out waiting for " + what + ".");
                 Thread.Sleep(50);
             }
         }

@@ -71,7 +71,7 @@ namespace GDocsDrive.Tests
             NewFolder("NavBottom", middle.Id);
             ShowFolder(top, 1);
             DoubleClickRow("NavMiddle");
-            App.WaitFor(() => CurrentFolderId == middle.Id && List.Items.Count == 1);
+            App.WaitFor(() => List.Items.Count == 1 && List.Items[0].Text == "NavBottom");
             SelectRows("NavBottom");
             Run("openFolderToolStripMenuItem_Click", Form, EventArgs.Empty);
             App.WaitFor(() => List.Items.Count == 0);
