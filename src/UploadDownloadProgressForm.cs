@@ -80,6 +80,7 @@ namespace GDocsDrive
             fileNameLabel.Text = errorCount == 0 ? m_verb + " finished." : m_verb + " finished. " + errorCount + " file(s) failed.";
             transferProgressBar.Value = 100;
             cancelButton.Text = "Close";
+            cancelButton.Enabled = true;
         }
 
         private void cancelButton_Click(object sender, EventArgs e)

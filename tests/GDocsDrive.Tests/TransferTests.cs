@@ -184,6 +184,26 @@ namespace GDocsDrive.Tests
         }
 
         [Fact]
+        public void CancelledDownloadStopsAndItsWindowStillCloses()
+        {
+            DriveItem big = NewFile("cancelled.bin", NewFolder("CancelDownload").Id);
+            lock (Store)
+            {
+                big.Content = new byte[1300000];
+            }
+            string local = Path.Combine(TempDir(), "cancelled.bin");
+            UploadDownloadProgressForm progress = NewProgressForm(1);
+            App.Ui(() => Private.Get<Button>(progress, "cancelButton").PerformClick());
+            File bigFile = Get(big);
+            Assert.Throws<OperationCanceledException>(() => Await(() => Api.DownloadFileAsync(bigFile, local, progress)));
+            Assert.True(new FileInfo(local).Length < 1300000);
+
+            // Finished after a cancel, the window's Close button still closes it.
+            App.Ui(() => { progress.UploadOrDownloadFinished(0); Private.Get<Button>(progress, "cancelButton").PerformClick(); });
+            Assert.True(App.Ui(() => progress.IsDisposed));
+        }
+
+        [Fact]
         public void OpenLocallyAndSavedEditsGoBackToDrive()
         {
             DriveItem folder = NewFolder("Editing");
