@@ -1531,7 +1531,7 @@ namespace GDocsDrive
                         Task cleanStatusBarThread = Task.Factory.StartNew(() =>
                         {
                             Thread.Sleep(2000);
-                            mainStatusBarLabel.Text = string.Empty;
+                            this.BeginInvoke(new Action(() => mainStatusBarLabel.Text = string.Empty));
                         });
                     }
                 }
@@ -1547,7 +1547,8 @@ namespace GDocsDrive
 
             // Trashes the folder selected in the tree, then removes it from the tree and from the
             // list.
-            string trashingFolderId = driveTreeView.SelectedNode.Name;
+            TreeNode trashingNode = driveTreeView.SelectedNode;
+            string trashingFolderId = trashingNode.Name;
             if (string.IsNullOrEmpty(trashingFolderId))
             {
                 return;
@@ -1559,12 +1560,12 @@ namespace GDocsDrive
             }
             catch (Exception ex)
             {
-                ErrorLogHelper.LogErrorMsg("Trashing folder '" + driveTreeView.SelectedNode.Text + "' failed.", ex);
+                ErrorLogHelper.LogErrorMsg("Trashing folder '" + trashingNode.Text + "' failed.", ex);
                 return;
             }
 
             //Remove the folder from treeview
-            driveTreeView.SelectedNode.Remove();
+            trashingNode.Remove();
             //Also remove the folder from listview if it is displayed there
             foreach (ListViewItem lvItem in fileListView.Items)
             {
@@ -2469,16 +2470,15 @@ namespace GDocsDrive
         //Download the file to local temp folder, and read/open it by an associated app if available
         private async Task openfileLocally(File attachedFile, bool bOpenByDefault)
         {
-            if (attachedFile.Editable != true)
-            {
-                mainStatusBarLabel.Text = "Warning: You do not have the right to edit this file, but you may still open and read it.";
-            }
-
             // An empty or null path from DownloadFileToTmpPathAsync means nothing was downloaded.
             // In that case the file is neither registered for upload nor opened.
             mainStatusBarLabel.Text = "Downloading " + attachedFile.Title + "...";
             string filePath = await m_GDriveAPI.DownloadFileToTmpPathAsync(attachedFile);
             mainStatusBarLabel.Text = string.Empty;
+            if (attachedFile.Editable != true)
+            {
+                mainStatusBarLabel.Text = "Warning: You do not have the right to edit this file, but you may still open and read it.";
+            }
             if (!string.IsNullOrEmpty(filePath))
             {
                 // Records where the temporary copy lives and its write time right after the
@@ -2807,8 +2807,9 @@ namespace GDocsDrive
                         }
                     }
 
-                    // Refresh curent listview only when any cloud files are updated
-                    if (flagCloudFileModified)
+                    // Refresh curent listview only when any cloud files are updated, and not while
+                    // search results (null) are shown
+                    if (flagCloudFileModified && !string.IsNullOrEmpty(m_currentListViewFolderId))
                     {
                         await ShowFilesInListViewAsync(m_currentListViewFolderId);
                     }
@@ -2840,7 +2841,8 @@ namespace GDocsDrive
 
         /// <summary>
         /// Uploads dropped local files and folders into targetFolderId, or into My Drive when it is
-        /// empty. Each failure counts as one error, and the next dropped entry continues.
+        /// empty. Each failure counts as one error, and the next dropped entry continues. A cancel
+        /// closes the progress form and skips the remaining entries.
         /// </summary>
         private async Task UploadViaDragDrop(string[] filePathList, string targetFolderId)
         {
@@ -2878,6 +2880,7 @@ namespace GDocsDrive
                     {
                         uploadPorgressForm.Close();
                         mainStatusBarLabel.Text = string.Empty;
+                        break;
                     }
                     catch (Exception ex)
                     {
@@ -2908,6 +2911,7 @@ namespace GDocsDrive
                     {
                         uploadPorgressForm.Close();
                         mainStatusBarLabel.Text = string.Empty;
+                        break;
                     }
                     catch (Exception ex)
                     {
@@ -2924,7 +2928,7 @@ namespace GDocsDrive
             }
             if (m_currentListViewFolderId == targetFolderId || m_currentListViewFolderId == "Latest 100 items")
             {
-                await ShowFilesInListViewAsync(targetFolderId);
+                await ShowFilesInListViewAsync(m_currentListViewFolderId);
             }
             // Only uploaded folders change the tree, so the tree refresh is skipped when only
             // files were dropped.

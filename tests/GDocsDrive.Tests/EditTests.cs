@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using StubServer;
 using Xunit;
@@ -142,9 +143,19 @@ namespace GDocsDrive.Tests
         {
             ClickNode(Node("Shared with me"), 1);
             SelectRows("theirs.txt");
+            int uiThread = App.Ui(() => Thread.CurrentThread.ManagedThreadId);
+            int clearedOn = 0;
+            App.Ui(() =>
+            {
+                ToolStripStatusLabel label = Private.Get<ToolStripStatusLabel>(Form, "mainStatusBarLabel");
+                label.TextChanged += (s, e) => { if (label.Text.Length == 0) clearedOn = Thread.CurrentThread.ManagedThreadId; };
+            });
             Run("trashListviewContextMenuItem_Click", Form, EventArgs.Empty);
             Assert.StartsWith("Moving 'theirs.txt' to trash failed.", Status);
             Assert.Single(Rows());
+            // The message is cleared later on the window's own thread.
+            App.WaitFor(() => clearedOn != 0);
+            Assert.Equal(uiThread, clearedOn);
             lock (Store)
             {
                 Assert.False(Store.Items.Values.First(i => i.Title == "theirs.txt").Trashed);

@@ -134,6 +134,22 @@ namespace GDocsDrive.Tests
                 Assert.Empty(Store.Children(created));
             }
             App.Ui(() => progress.Close());
+
+            // Cancelled during a drop of two folders, the second one is not created.
+            DriveItem dropTarget = NewFolder("DropCancelTarget");
+            string second = Path.Combine(TempDir(), "Second");
+            Directory.CreateDirectory(second);
+            System.Threading.Tasks.Task drop = App.Ui(() =>
+            {
+                var task = (System.Threading.Tasks.Task)Private.Call(Form, "UploadViaDragDrop", new[] { folder, second }, dropTarget.Id);
+                Private.Get<Button>(Application.OpenForms.OfType<UploadDownloadProgressForm>().Last(), "cancelButton").PerformClick();
+                return task;
+            });
+            App.WaitFor(() => drop.IsCompleted);
+            lock (Store)
+            {
+                Assert.Equal(new[] { "Cancelled" }, Store.Children(dropTarget).Select(i => i.Title));
+            }
         }
 
         [Fact]
@@ -214,9 +230,13 @@ namespace GDocsDrive.Tests
             App.WaitFor(() => (path = BrowserLog().LastOrDefault(l => l.EndsWith("draft.txt") && l.Contains(item.Id))) != null);
             Assert.Equal("first draft", System.IO.File.ReadAllText(path));
 
+            // Saved while search results are shown, the edit is sent and the results stay.
+            Run("performSearchAsync", "draft");
             Thread.Sleep(1100);
             System.IO.File.WriteAllText(path, "second draft");
             App.WaitFor(() => { lock (Store) { return Encoding.UTF8.GetString(item.Content) == "second draft"; } }, 20);
+            App.WaitFor(() => !Private.Get<bool>(Form, "m_bSyncingLocalFilesToCloud"));
+            Assert.Equal(new[] { "draft.txt" }, Rows());
         }
 
         [Fact]
