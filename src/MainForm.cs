@@ -1203,6 +1203,7 @@ namespace GDocsDrive
 
         private async void newFolderTreeViewMenuItem_Click(object sender, EventArgs e)
         {
+            TreeNode parentNode = driveTreeView.SelectedNode;
             string parentFolderId;
             if (driveTreeView.SelectedNode == null)
             {
@@ -1220,9 +1221,9 @@ namespace GDocsDrive
                 File newFolder = await m_GDriveAPI.CreateFolderAsync(folderName, parentFolderId); // New folder's name
                 if (newFolder != null)
                 {
-                    // Rebuilds the parent's tree node. With nothing selected, SelectedNode is null
+                    // Rebuilds the parent's tree node. With nothing selected, parentNode is null
                     // and refreshTreeOfFolderAsync returns at once.
-                    await refreshTreeOfFolderAsync(driveTreeView.SelectedNode);
+                    await refreshTreeOfFolderAsync(parentNode);
                     if (m_currentListViewFolderId == parentFolderId)
                     {
                         // The new folder goes to the top of the list only when the list shows that
@@ -2047,7 +2048,8 @@ namespace GDocsDrive
                 return;
             }
 
-            string selectedFolderId = driveTreeView.SelectedNode.Name;
+            TreeNode renamingNode = driveTreeView.SelectedNode;
+            string selectedFolderId = renamingNode.Name;
             if (string.IsNullOrEmpty(selectedFolderId))
             {
                 return;
@@ -2062,7 +2064,7 @@ namespace GDocsDrive
                 File renamedFolder = await m_GDriveAPI.RenameFileAsync(selectedFolderId, newName);
                 if (renamedFolder != null)
                 {
-                    driveTreeView.SelectedNode.Text = renamedFolder.Title;
+                    renamingNode.Text = renamedFolder.Title;
                     //Also change the name on ListView if the folder is also displayed in ListView at this moment
                     foreach (ListViewItem item in fileListView.Items)
                     {
