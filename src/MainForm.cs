@@ -245,8 +245,7 @@ namespace GDocsDrive
                 return;
             }
 
-            FileList fileList = null;
-            fileList = await m_GDriveAPI.GetAllSubFoldersAsync(parentFolderNode.Name); //This HTTP request may fail.
+            FileList fileList = await m_GDriveAPI.GetAllSubFoldersAsync(parentFolderNode.Name); //This HTTP request may fail.
             // Null counts as a failed request. After one retry the node keeps its current
             // children, because they are cleared only once a full list has arrived.
             if (fileList == null)
@@ -826,8 +825,7 @@ namespace GDocsDrive
         /// </summary>
         private async Task uploadFolderToDriveAsync(TreeNode selectedNode)
         {
-            string targetFolderId = "root";
-            targetFolderId = selectedNode.Name;
+            string targetFolderId = selectedNode.Name;
 
             FolderBrowserDialog dlg = new FolderBrowserDialog();
             if (dlg.ShowDialog() == DialogResult.OK) //Asynchronously start uploading files and folders
@@ -847,7 +845,7 @@ namespace GDocsDrive
 
                     try
                     {
-                        File createdFolder = await uploadAFolderAsync(folderPath, targetFolderId, uploadPorgressForm); // This returns the new target folder for upload next
+                        await uploadAFolderAsync(folderPath, targetFolderId, uploadPorgressForm);
                     }
                     catch (OperationCanceledException)
                     {
@@ -896,12 +894,11 @@ namespace GDocsDrive
             File addedFolder = await m_GDriveAPI.CreateFolderAsync(folderName, targetFolderId); // Create a folder under parent with the same name of the folder to upload
             if (addedFolder != null) //If created successfully, start uploading all its subfolders
             {
-                File currentFolder = addedFolder;
-                if (currentFolder.Parents != null && currentFolder.Parents.Count > 0 && !string.IsNullOrEmpty(currentFolder.Parents[0].Id))
+                if (addedFolder.Parents != null && addedFolder.Parents.Count > 0 && !string.IsNullOrEmpty(addedFolder.Parents[0].Id))
                 {
-                    if (currentFolder.Parents[0].Id == this.m_currentListViewFolderId)  // If the current place being shown in ListView is the target folder for uploading, add it to the end of the list and display it simultaneously
+                    if (addedFolder.Parents[0].Id == this.m_currentListViewFolderId)  // If the current place being shown in ListView is the target folder for uploading, add it to the end of the list and display it simultaneously
                     {
-                        this.addFileToListView(currentFolder);
+                        this.addFileToListView(addedFolder);
                     }
                 }
 
@@ -918,7 +915,7 @@ namespace GDocsDrive
                     {
                         mainStatusBarLabel.Text = "Uploading  '" + localFilePath + "'...  ";
 
-                        File newFile = await m_GDriveAPI.UploadFileAsync(localFilePath, currentFolder.Id, m_isConvertUploadFiles, progressForm);
+                        File newFile = await m_GDriveAPI.UploadFileAsync(localFilePath, addedFolder.Id, m_isConvertUploadFiles, progressForm);
                         if (newFile != null)
                         {
                             if (newFile.Parents != null && newFile.Parents.Count > 0 && !string.IsNullOrEmpty(newFile.Parents[0].Id))
@@ -936,9 +933,9 @@ namespace GDocsDrive
                 string[] localSubfolderpathList = Directory.GetDirectories(folderPath);
                 foreach (string subfolder in localSubfolderpathList)
                 {
-                    await uploadAFolderAsync(subfolder, currentFolder.Id, progressForm); //Recur upload
+                    await uploadAFolderAsync(subfolder, addedFolder.Id, progressForm); //Recur upload
                 }
-                return currentFolder;
+                return addedFolder;
             }
             return null;
         }
@@ -1109,7 +1106,6 @@ namespace GDocsDrive
                     }
 
                     int errorNum = 0;
-                    int fileSerialNo = 1;
                     foreach (ListViewItem item in fileListView.SelectedItems) // Iterate all selected files/folders and download them one by one
                     {
                         if (downloadProgressForm.m_cancelTokenSource.Token.IsCancellationRequested)
@@ -1147,7 +1143,6 @@ namespace GDocsDrive
                                 errorNum++;
                                 ErrorLogHelper.LogErrorMsg("An error occurred when downloading file: " + theFileOrFolder.Title + ".", ex);
                             }
-                            fileSerialNo++;
                         }
                     }
                     mainStatusBarLabel.Text = string.Empty;
@@ -1808,8 +1803,7 @@ namespace GDocsDrive
                     {
                         if (!string.IsNullOrEmpty(fileItem.fileName))
                         {
-                            string statusMsg = "Make a copy of " + fileItem.fileName + " ...";
-                            mainStatusBarLabel.Text = statusMsg;
+                            mainStatusBarLabel.Text = "Make a copy of " + fileItem.fileName + " ...";
                         }
 
                         File newCopiedFile = await m_GDriveAPI.CopyAFile(fileItem.fileId, fileItem.fileName);
@@ -2507,7 +2501,7 @@ namespace GDocsDrive
                 {
                     try
                     {
-                        // Process.Start on a path uses the shell association for its extension and
+                        // OpenWithDefaultApp on a path uses the shell association for its extension and
                         // throws when there is none. The fallback shows the Windows "Open with"
                         // chooser through rundll32 and the OpenAs_RunDLL entry point of
                         // shell32.dll. If that also fails, a message box is the only result and
@@ -2876,7 +2870,7 @@ namespace GDocsDrive
                     flagFolderCreated = true;
                     try
                     {
-                        File createdFolder = await uploadAFolderAsync(fileOrFolderPath, targetFolderId, uploadPorgressForm); // This returns the new target folder for upload next
+                        await uploadAFolderAsync(fileOrFolderPath, targetFolderId, uploadPorgressForm);
                     }
                     catch (OperationCanceledException)
                     {
